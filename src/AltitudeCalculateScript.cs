@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class AltitudeCalculateScript : MonoBehaviour {
+	public int Altitude;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The ray starts 10 units below the object so it skips its own collider; the 10 is added
+		// back to the hit distance.
+		Ray ray = new Ray(transform.position - Vector3.up*10, -Vector3.up);
+		RaycastHit hit;
+		if(Physics.Raycast(ray, out hit))
+		{
+			Altitude =(int) hit.distance +10;
+			Debug.DrawRay(ray.origin, -Vector3.up, Color.red);
+		}
+		else
+		{
+			// With no ground below, the world height is shown instead.
+			Altitude = (int)transform.position.y;
+		}
+	}
+}
