@@ -43,6 +43,7 @@ public class GameManager : MonoBehaviour {
 		mainCameraObj = Camera.main.gameObject;
 		BusSimulator.GlobalScript.forwardButtonPressFlag = false;
 		BusSimulator.GlobalScript.brakeButtonPressFlag = false;
+		BusSimulator.GlobalScript.gameState = BusSimulator.GlobalScript.GameState.InGame;
 	}
 	
 	public void OnCollisionReceive()
