@@ -31,9 +31,9 @@ public class AirFieldTarget : MonoBehaviour {
 			Color alphaColor1 = indicator.renderer.material.color;
 			alphaColor1.a = 0f;
 			indicator.renderer.material.color =alphaColor1;
-			// Because signing stays true, the check below turns signEnabled back on in the same
-			// frame and the pulsing resumes.
+			// Signing goes off too, so the check below does not turn the pulsing back on.
 			signEnabled = false;
+			signing = false;
 		}
 		if(signEnabled)
 		{

@@ -224,6 +224,17 @@ public class PlaneController : MonoBehaviour {
 		isOpendWheel = true;
 	}
 	
+	// EventHandler's brake button: held, the plane brakes and then reverses on the runway.
+	public void BrakeButtonPress(float value)
+	{
+		BusSimulator.GlobalScript.brakeState = true;
+	}
+	
+	public void BrakeButtonPressReleased()
+	{
+		BusSimulator.GlobalScript.brakeState = false;
+	}
+	
 	void Calculate()
 	{
 		// Forward speed
