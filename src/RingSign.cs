@@ -57,6 +57,7 @@ public class RingSign : MonoBehaviour {
 						alphaColor.a = 0;
 						indicator.renderer.material.color = alphaColor;
 						signEnabled = false;
+						signing = false;
 					}
 					else
 					{
