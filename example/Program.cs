@@ -57,7 +57,7 @@ public static class Program {
 		return menu;
 	}
 
-	static Transform Child (Transform parent, string name) {
+	public static Transform Child (Transform parent, string name) {
 		Transform child = new GameObject(name).transform;
 		child.parent = parent;
 		return child;

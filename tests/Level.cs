@@ -11,9 +11,9 @@ static class Level {
 		Application.LoadLevel(Program.SceneOrder[sceneIndex]);
 		Engine.Step();
 		GlobalScript.brakeState = false;
-		Transform camera = Child(Child(null, "UI Root"), "Camera");
-		Child(Child(Panel(camera, "LevelFailed"), "Texture"), "ReferenceLabel").gameObject.AddComponent<UILabel>();
-		Child(camera, "Panel");
+		Transform camera = Program.Child(Program.Child(null, "UI Root"), "Camera");
+		Program.Child(Program.Child(Panel(camera, "LevelFailed"), "Texture"), "ReferenceLabel").gameObject.AddComponent<UILabel>();
+		Program.Child(camera, "Panel");
 		Panel(camera, "LevelSuccess");
 		new GameObject("TouchWheel");
 		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
@@ -22,21 +22,15 @@ static class Level {
 		vehicle.AddComponent<Rigidbody>().useGravity = false;
 
 		GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
-		manager.timeLabel = Child(camera, "TimeLabel").gameObject.AddComponent<UILabel>();
+		manager.timeLabel = Program.Child(camera, "TimeLabel").gameObject.AddComponent<UILabel>();
 		manager.HandlerObj = new GameObject("Handler");
 		manager.ControllerObj = new GameObject("Controller");
 		manager.levelLimitNum = levelLimitNum;
 		return manager;
 	}
 
-	public static Transform Child (Transform parent, string name) {
-		Transform child = new GameObject(name).transform;
-		child.parent = parent;
-		return child;
-	}
-
 	static Transform Panel (Transform parent, string name) {
-		Transform panel = Child(parent, name);
+		Transform panel = Program.Child(parent, name);
 		panel.localPosition = new Vector3(0, 1000, 0);
 		panel.gameObject.AddComponent<SpringPanel>().enabled = false;
 		return panel;

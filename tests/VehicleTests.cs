@@ -30,9 +30,9 @@ public class VehicleTests {
 		RingSign last = Ring("Ring2", null);
 		RingSign first = Ring("Ring1", last.gameObject);
 		last.gameObject.SetActive(false);
-		FrontTrigger front = Level.Child(first.transform, "Front").gameObject.AddComponent<FrontTrigger>();
+		FrontTrigger front = Program.Child(first.transform, "Front").gameObject.AddComponent<FrontTrigger>();
 		front.ringSign = first;
-		BackTrigger back = Level.Child(last.transform, "Back").gameObject.AddComponent<BackTrigger>();
+		BackTrigger back = Program.Child(last.transform, "Back").gameObject.AddComponent<BackTrigger>();
 		back.ringSign = last;
 		GameObject truck = GameObject.Find("Truck");
 		truck.rigidbody.velocity = new Vector3(0, 0, 0.01f);
@@ -105,7 +105,7 @@ public class VehicleTests {
 	public void ForkLiftRaisesOuterThenChildAndLowersChildThenOuter () {
 		Engine.Reset();
 		ForkArmBehaviour arm = new GameObject("Arm").AddComponent<ForkArmBehaviour>();
-		arm.childArm = Level.Child(arm.transform, "ChildArm");
+		arm.childArm = Program.Child(arm.transform, "ChildArm");
 		arm.thirdState = 0.5f;
 		arm.childThirdState = 0.25f;
 		arm.heightRate = new GameObject("HeightSlider").AddComponent<UISlider>();
@@ -196,7 +196,7 @@ public class VehicleTests {
 		Collider waterCollider = water.gameObject.AddComponent<Collider>();
 		FloatScript floating = new GameObject("BoatRoot").AddComponent<FloatScript>();
 		floating.enabled = false;
-		BoatBehaviour boat = Level.Child(floating.transform, "Boat").gameObject.AddComponent<BoatBehaviour>();
+		BoatBehaviour boat = Program.Child(floating.transform, "Boat").gameObject.AddComponent<BoatBehaviour>();
 		boat.gameObject.AddComponent<Rigidbody>().useGravity = false;
 		boat.water = water;
 		Engine.Step();
