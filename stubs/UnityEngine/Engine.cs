@@ -74,7 +74,7 @@ namespace UnityEngine
 
 		static bool Running(MonoBehaviour script, bool started)
 		{
-			return script.started == started && script.enabled && script.gameObject.activeInHierarchy && objects.Contains(script.gameObject);
+			return script.started == started && script.enabled && script.gameObject.activeInHierarchy;
 		}
 
 		static void Call(string methodName)

@@ -38,11 +38,11 @@ namespace UnityEngine
 		public GameObject(string name)
 		{
 			this.name = name;
-			AddComponent<Transform>();
+			transform = AddComponent<Transform>();
 			Engine.objects.Add(this);
 		}
 
-		public Transform transform { get { return GetComponent<Transform>(); } }
+		public Transform transform { get; private set; }
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
