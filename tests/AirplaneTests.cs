@@ -27,10 +27,6 @@ public class AirplaneTests {
 		Engine.Step();
 	}
 
-	static Collider Touching (string tag) {
-		return new GameObject(tag) { tag = tag }.AddComponent<Collider>();
-	}
-
 	[Fact]
 	public void FlightEasesSpeedTowardTheGearTargetAndMovesAlongTheHeading () {
 		PlaneController plane = Plane(0.5f);
@@ -119,11 +115,11 @@ public class AirplaneTests {
 	public void WallCrashStopsThePlaneAndFailsTheLevelAfterATenthOfASecond () {
 		PlaneController plane = Plane(0.5f);
 		Frames.Run(1);
-		plane.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Touching("bump") });
+		plane.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Level.Touching("bump") });
 		Engine.Step();
 		Assert.False(PlaneController.dead);
 		Vector3 crashedAt = plane.transform.position;
-		plane.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Touching("wall") });
+		plane.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Level.Touching("wall", "wall") });
 		Engine.Step(0.05f);
 		Assert.Equal(Vector3.zero, plane.rigidbody.velocity);
 		Assert.Equal(crashedAt, GameObject.Find("Fire(Clone)").transform.position);
@@ -139,11 +135,11 @@ public class AirplaneTests {
 		GameObject runway = new GameObject("Runway");
 		runway.AddComponent<AirplaneField>();
 		PlaneController.isAirField = false;
-		runway.SendMessage("OnTriggerEnter", Touching("AirPlane"));
+		runway.SendMessage("OnTriggerEnter", Level.Touching("Airplane", "AirPlane"));
 		Assert.True(PlaneController.isAirField);
-		runway.SendMessage("OnTriggerExit", Touching("AirPlane"));
+		runway.SendMessage("OnTriggerExit", Level.Touching("Airplane", "AirPlane"));
 		Assert.False(PlaneController.isAirField);
-		runway.SendMessage("OnTriggerEnter", Touching("Player"));
+		runway.SendMessage("OnTriggerEnter", Level.Touching("Truck", "Player"));
 		Assert.False(PlaneController.isAirField);
 	}
 
@@ -156,26 +152,22 @@ public class AirplaneTests {
 		return target;
 	}
 
-	static float[] Alphas (AirFieldTarget target) {
-		return Enumerable.Range(0, 64).Select(i => { Engine.Step(1f / 64); return target.indicator.renderer.material.color.a; }).ToArray();
-	}
-
 	[Fact]
 	public void LandingSlowOnTheRunwayPassesTheLevelOnceAndHidesTheIndicator () {
 		Plane(0.5f);
 		AirFieldTarget target = LandingTarget();
 		target.gameObject.SendMessage("OnTriggerEnter", GameObject.Find("Airplane").GetComponent<Collider>());
-		float[] alphas = Alphas(target);
+		float[] alphas = Level.Alphas(target.indicator.transform);
 		Assert.True(alphas.Min() < 0.1f && alphas.Max() > 0.9f);
 		Assert.Equal(0, Level.Printed("ConsoliAds ShowAd 3"));
 		target.signing = false;
 		Engine.Step();
-		Assert.Equal(0, target.indicator.renderer.material.color.a);
+		Assert.Equal(0, Level.Alpha(target.indicator.transform));
 
 		Plane(0.05f);
 		target = LandingTarget();
 		target.gameObject.SendMessage("OnTriggerEnter", GameObject.Find("Airplane").GetComponent<Collider>());
-		Assert.True(Alphas(target).All(a => a == 0));
+		Assert.True(Level.Alphas(target.indicator.transform).All(a => a == 0));
 		Assert.True(Level.Ended());
 		Assert.Equal(Vector3.zero, Level.At("LevelSuccess"));
 	}

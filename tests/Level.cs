@@ -1,3 +1,4 @@
+using System.Linq;
 using BusSimulator;
 using UnityEngine;
 
@@ -42,6 +43,20 @@ static class Level {
 
 	public static Vector3 At (string name) {
 		return GameObject.Find(name).transform.localPosition;
+	}
+
+	// A collider of another object, as the host hands it with a contact message.
+	public static Collider Touching (string name, string tag = "Untagged") {
+		return new GameObject(name) { tag = tag }.AddComponent<Collider>();
+	}
+
+	public static float Alpha (Component c) {
+		return c.renderer.material.color.a;
+	}
+
+	// The object's alpha at each frame of one second.
+	public static float[] Alphas (Component c) {
+		return Enumerable.Range(0, 64).Select(i => { Engine.Step(1f / 64); return Alpha(c); }).ToArray();
 	}
 
 	public static int Printed (string line) {

@@ -19,10 +19,6 @@ public class MenuTests {
 		return menu.levelButtons.Select(b => b.GetComponent<UISprite>().spriteName + "/" + b.GetComponent<UIButton>().normalSprite).ToArray();
 	}
 
-	static Vector3 At (string name) {
-		return GameObject.Find(name).transform.localPosition;
-	}
-
 	[Fact]
 	public void MenuOpensWithSoundStateAndLocksLevelsAboveTheStoredMaximum () {
 		SplashScene menu = Menu(0, true);
@@ -61,8 +57,8 @@ public class MenuTests {
 		Assert.True(menu.loadingPanel.activeSelf);
 		Assert.Contains("ConsoliAds ShowAd 1", Engine.printed);
 		Frames.Run(3.9f);
-		Assert.Equal(new Vector3(0, 1000, 0), At("MainMenu"));
-		Assert.Equal(Vector3.zero, At("LevelSelect"));
+		Assert.Equal(new Vector3(0, 1000, 0), Level.At("MainMenu"));
+		Assert.Equal(Vector3.zero, Level.At("LevelSelect"));
 		Assert.Equal(GlobalScript.GameState.Menu, GlobalScript.gameState);
 		Frames.Run(0.2f);
 		Assert.False(menu.loadingPanel.activeSelf);
@@ -71,21 +67,21 @@ public class MenuTests {
 		// Escape in LevelSelect is the Back button.
 		Input.keysDown.Add(KeyCode.Escape);
 		Frames.Run(4.1f);
-		Assert.Equal(Vector3.zero, At("MainMenu"));
-		Assert.Equal(new Vector3(1500, 0, 0), At("LevelSelect"));
+		Assert.Equal(Vector3.zero, Level.At("MainMenu"));
+		Assert.Equal(new Vector3(1500, 0, 0), Level.At("LevelSelect"));
 		Assert.Equal(GlobalScript.GameState.Menu, GlobalScript.gameState);
 		Assert.False(menu.loadingPanel.activeSelf);
 
 		Input.keysDown.Add(KeyCode.Escape);
 		Frames.Run(1);
 		Assert.Equal(GlobalScript.GameState.Quit, GlobalScript.gameState);
-		Assert.Equal(Vector3.zero, At("ExitMenu"));
-		Assert.Equal(new Vector3(0, -1000, 0), At("MainMenu"));
+		Assert.Equal(Vector3.zero, Level.At("ExitMenu"));
+		Assert.Equal(new Vector3(0, -1000, 0), Level.At("MainMenu"));
 		menu.QuitNoButtonPress();
 		Frames.Run(1);
 		Assert.Equal(GlobalScript.GameState.Menu, GlobalScript.gameState);
-		Assert.Equal(new Vector3(0, 1000, 0), At("ExitMenu"));
-		Assert.Equal(Vector3.zero, At("MainMenu"));
+		Assert.Equal(new Vector3(0, 1000, 0), Level.At("ExitMenu"));
+		Assert.Equal(Vector3.zero, Level.At("MainMenu"));
 		menu.QuitYesButtonPress();
 		Assert.Equal("Quit", Engine.printed.Last());
 	}

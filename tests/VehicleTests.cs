@@ -4,14 +4,6 @@ using UnityEngine;
 using Xunit;
 
 public class VehicleTests {
-	static Collider Touching (string name, string tag = "Untagged") {
-		return new GameObject(name) { tag = tag }.AddComponent<Collider>();
-	}
-
-	static float Alpha (Component c) {
-		return c.renderer.material.color.a;
-	}
-
 	static RingSign Ring (string name, GameObject next) {
 		RingSign ring = new GameObject(name).AddComponent<RingSign>();
 		ring.indicator = ring.gameObject;
@@ -37,7 +29,7 @@ public class VehicleTests {
 		GameObject truck = GameObject.Find("Truck");
 		truck.rigidbody.velocity = new Vector3(0, 0, 0.01f);
 		Engine.Step();
-		Collider player = Touching("TruckBody", "Player");
+		Collider player = Level.Touching("TruckBody", "Player");
 		front.gameObject.SendMessage("OnTriggerEnter", player);
 		truck.transform.rotation = Quaternion.Euler(0, 30, 0);
 		Frames.Run(1);
@@ -51,12 +43,12 @@ public class VehicleTests {
 		Assert.True(last.gameObject.activeSelf);
 		Assert.Equal(0, GameObject.Find("FollowTruck").GetComponent<CharacterJoint>().breakForce);
 
-		float[] alphas = Enumerable.Range(0, 64).Select(i => { Engine.Step(1f / 64); return Alpha(last); }).ToArray();
+		float[] alphas = Level.Alphas(last);
 		Assert.True(alphas.Max() > 0.9f && alphas.Min() < 0.1f);
 		back.gameObject.SendMessage("OnTriggerEnter", player);
 		Frames.Run(1);
 		Assert.Equal(10, GlobalScript.currentLevel);
-		Assert.Equal(0, Alpha(last));
+		Assert.Equal(0, Level.Alpha(last));
 		Assert.True(Level.Ended());
 	}
 
@@ -72,14 +64,14 @@ public class VehicleTests {
 
 	[Fact]
 	public void CargoOnTheGroundFailsTheLevel () {
-		Collision onGround = new Collision { collider = Touching("Ground", "ground") };
-		Assert.False(Fails(new Collision { collider = Touching("Road", "road") }, o => o.AddComponent<TruckCargo>()));
+		Collision onGround = new Collision { collider = Level.Touching("Ground", "ground") };
+		Assert.False(Fails(new Collision { collider = Level.Touching("Road", "road") }, o => o.AddComponent<TruckCargo>()));
 		Assert.True(Fails(onGround, o => o.AddComponent<TruckCargo>()));
 		Assert.False(Fails(onGround, o => o.AddComponent<TargetBehaviour>()));
 		Assert.True(Fails(onGround, o => o.AddComponent<TargetBehaviour>().isGrass = true));
 
-		ContactPoint lid = new ContactPoint { thisCollider = Touching("Lid"), otherCollider = onGround.collider };
-		ContactPoint body = new ContactPoint { thisCollider = Touching("Body"), otherCollider = onGround.collider };
+		ContactPoint lid = new ContactPoint { thisCollider = Level.Touching("Lid"), otherCollider = onGround.collider };
+		ContactPoint body = new ContactPoint { thisCollider = Level.Touching("Body"), otherCollider = onGround.collider };
 		onGround.contacts = new[] { lid };
 		Assert.False(Fails(onGround, o => o.AddComponent<TargetBehaviour>().level4Flag = true));
 		onGround.contacts = new[] { lid, body };
@@ -95,9 +87,9 @@ public class VehicleTests {
 		hitch.targetRigidbody = new GameObject("Trailer").AddComponent<Rigidbody>();
 		Engine.Step();
 		Assert.Equal(4, GlobalScript.currentLevel);
-		hitch.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Touching("Wheel") });
+		hitch.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Level.Touching("Wheel") });
 		Assert.Null(hitch.characterJoint.connectedBody);
-		hitch.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Touching("Collider") });
+		hitch.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Level.Touching("Collider") });
 		Assert.Same(hitch.targetRigidbody, hitch.characterJoint.connectedBody);
 	}
 
@@ -160,7 +152,7 @@ public class VehicleTests {
 		zone.gameManager = manager.gameObject;
 		zone.forklift = new GameObject("Forklift").transform;
 		zone.isTrue = true;
-		Collider box = Touching("Box", "Target");
+		Collider box = Level.Touching("Box", "Target");
 		for(int drop = 1; drop <= 3; drop++)
 		{
 			zone.forklift.position = Vector3.zero;
@@ -174,19 +166,19 @@ public class VehicleTests {
 		}
 		Frames.Run(1);
 		Assert.True(Level.Ended());
-		Assert.InRange(Alpha(zone), 0.01f, 0.5f);
+		Assert.InRange(Level.Alpha(zone), 0.01f, 0.5f);
 		zone.isTrue = false;
 		Engine.Step();
-		Assert.Equal(0, Alpha(zone));
+		Assert.Equal(0, Level.Alpha(zone));
 
 		SimpleTransparent flash = new GameObject("Flash").AddComponent<SimpleTransparent>();
 		flash.gameObject.AddComponent<Renderer>();
 		flash.isTrue = true;
 		Engine.Step();
-		Assert.True(Alpha(flash) > 0);
+		Assert.True(Level.Alpha(flash) > 0);
 		flash.gameObject.SendMessage("OnTriggerExit", box);
 		Engine.Step();
-		Assert.Equal(0, Alpha(flash));
+		Assert.Equal(0, Level.Alpha(flash));
 	}
 
 	[Fact]
@@ -229,7 +221,7 @@ public class VehicleTests {
 		Assert.Equal(2, passenger.transform.position.x, 2);
 		Assert.Equal(1, passenger.transform.forward.x, 3);
 		Assert.Contains("Passenger plays Run", Engine.printed);
-		passenger.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Touching("Bus") });
+		passenger.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Level.Touching("Bus") });
 		Assert.False(passenger.gameObject.activeSelf);
 	}
 
