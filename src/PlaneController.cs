@@ -61,7 +61,6 @@ public class PlaneController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		gameObject.rigidbody.centerOfMass = rigidbodyPos.position;
-		GameObject guiObj = GameObject.Find("GUI");
 		// SetupPlane runs again after dead is cleared, which puts the shared statics back to their
 		// defaults for the new level.
 		SetupPlane();
@@ -91,7 +90,6 @@ public class PlaneController : MonoBehaviour {
 	
 	void FixedUpdate()
 	{
-		bool flag = true;
 	if(!dead)
 	{
 			// Outside InGame the plane is held still and the targets are zeroed every physics
@@ -153,7 +151,7 @@ public class PlaneController : MonoBehaviour {
 	}
 	
 	// When take-off is allowed but the ground target is 0, speed jumps to 8 so the plane can roll.
-	if(isAirField == flag && isTakeOff && plannedSpeed == 0 && speed<8 )
+	if(isAirField && isTakeOff && plannedSpeed == 0 && speed<8 )
 	{
 		speed = 8;
 	}
@@ -332,7 +330,7 @@ public class PlaneController : MonoBehaviour {
 						if(collision.gameObject.tag == "wall")
 						{
 							otherAudioSource.PlayOneShot(crashSound);
-							GameObject FireObj = (GameObject)Instantiate(FireParticle, gameObject.transform.position, Quaternion.identity);
+							Instantiate(FireParticle, gameObject.transform.position, Quaternion.identity);
 							dead = true;
 							StartCoroutine(AfterDeadParticle());
 						}
@@ -347,7 +345,7 @@ public class PlaneController : MonoBehaviour {
 								return;
 							}
 						otherAudioSource.PlayOneShot(crashSound);
-						GameObject FireObj = (GameObject)Instantiate(FireParticle, gameObject.transform.position, Quaternion.identity);
+						Instantiate(FireParticle, gameObject.transform.position, Quaternion.identity);
 						dead = true;
 					StartCoroutine(AfterDeadParticle());
 					}
