@@ -150,14 +150,14 @@ public class SplashScene : MonoBehaviour {
 		// throws.
 		string levelNo = obj.name.Substring(5,1);
 		Debug.Log(levelNo);
-		int temp = int.Parse(levelNo);
-		// Only unlocked buttons load a level; temp - 1 converts the level number to an array
+		int level = int.Parse(levelNo);
+		// Only unlocked buttons load a level; level - 1 converts the level number to an array
 		// index.
-		if(levelButtons[temp-1].GetComponent<UISprite>().spriteName != "Lock"){
+		if(levelButtons[level-1].GetComponent<UISprite>().spriteName != "Lock"){
             Debug.Log("globalscriptcurrentlevel");
-            Debug.Log("current level" + temp);
+            Debug.Log("current level" + level);
 
-			BusSimulator.GlobalScript.currentLevel = temp;
+			BusSimulator.GlobalScript.currentLevel = level;
 			// The banner is hidden before leaving the menu scene.
 			ConsoliAds.Instance.hideAdmobBanner();
 			Application.LoadLevel("LoadingScene");
