@@ -9,7 +9,7 @@ public class FrontTrigger : MonoBehaviour {
 	public RingSign ringSign;
 
 	void OnTriggerEnter(Collider col){
-		Debug.Log(col.tag.ToString());
+		Debug.Log(col.tag);
 		if(col.tag == "Player")
 			ringSign.frontTriggerFlag = true;
 	}

@@ -177,7 +177,6 @@ public class GameManager : MonoBehaviour {
 	
 	private string GetTimeString(float sec)
 	{
-		string str = "00:00:00";
 		if(sec < 0)
 		{
 			sec = 0;
@@ -204,8 +203,6 @@ public class GameManager : MonoBehaviour {
 			m = "0" + minutes.ToString();
 		}
 		
-		str = m+":"+s+":"+milisecondSTR;
-		
-		return str;
+		return m+":"+s+":"+milisecondSTR;
 	}
 }
