@@ -55,11 +55,13 @@ public class SimpleTransparent1 : MonoBehaviour {
 		if(col.tag == "Target")
 		{
 			// A box that had already been counted and is then taken out lowers the count. One
-			// still pending leaves it unchanged.
+			// still pending is no longer counted.
 			if(!targetCountFlag)
 			{
 				boxNum --;				
 			}
+			else
+				targetCountFlag = false;
 		}
 	}
 }

@@ -153,10 +153,12 @@ public class VehicleTests {
 		zone.forklift = new GameObject("Forklift").transform;
 		zone.isTrue = true;
 		Collider box = Level.Touching("Box", "Target");
-		for(int drop = 1; drop <= 3; drop++)
+		for(int drop = 0; drop <= 3; drop++)
 		{
 			zone.forklift.position = Vector3.zero;
 			zone.gameObject.SendMessage("OnTriggerEnter", box);
+			if(drop == 0)
+				zone.gameObject.SendMessage("OnTriggerExit", box);
 			Frames.Run(0.5f);
 			Assert.Equal(0, Level.Printed("ConsoliAds ShowAd 3"));
 			zone.forklift.position = new Vector3(0, 0, 11);
