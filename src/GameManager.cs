@@ -55,7 +55,8 @@ public class GameManager : MonoBehaviour {
 			GameObject.Find("UI Root/Camera/LevelFailed").GetComponent<SpringPanel>().target = new Vector3(0,0,0);
 			GameObject.Find("UI Root/Camera/LevelFailed").GetComponent<SpringPanel>().enabled =true;
 			GameObject.Find("UI Root/Camera/Panel").SetActive(false);
-			GameObject.Find("TouchWheel").SetActive(false);
+			if(Application.loadedLevel != airportSceneIndex)
+				GameObject.Find("TouchWheel").SetActive(false);
 			healthState = false;
 			// Time is frozen, so coroutines using WaitForSeconds stall until timeScale is
 			// restored.
@@ -154,7 +155,8 @@ public class GameManager : MonoBehaviour {
 				GameObject.Find("UI Root/Camera/LevelFailed").GetComponent<SpringPanel>().target = new Vector3(0,0,0);
 				GameObject.Find("UI Root/Camera/LevelFailed").GetComponent<SpringPanel>().enabled =true;
 				GameObject.Find("UI Root/Camera/Panel").SetActive(false);
-				GameObject.Find("TouchWheel").SetActive(false);
+				if(Application.loadedLevel != airportSceneIndex)
+					GameObject.Find("TouchWheel").SetActive(false);
 				healthState = false;
 				Time.timeScale = 0;
 				AudioListener.volume = 0;

@@ -15,6 +15,12 @@ public class OutcomeTests {
 		Assert.Equal(Vector3.zero, Level.At("UI Root/Camera/LevelFailed"));
 		Assert.False(Level.Active("UI Root/Camera/Panel") || Level.Active("TouchWheel"));
 		Assert.True(Level.Ended());
+
+		Level.Make(Level.Airport, 1);
+		Frames.Run(2);
+		Assert.True(Level.Active("TouchWheel"));
+		Assert.False(GameObject.Find("Airplane").GetComponent<RadarSystem>().enabled);
+		Assert.True(Level.Ended());
 	}
 
 	[Fact]
@@ -39,6 +45,12 @@ public class OutcomeTests {
 		Assert.Equal(Vector3.zero, Level.At("UI Root/Camera/LevelFailed"));
 		Assert.False(Level.Active("UI Root/Camera/Panel") || Level.Active("TouchWheel"));
 		Assert.False(GameObject.Find("Truck").GetComponent<RadarSystem>().enabled);
+		Assert.True(Level.Ended());
+
+		Level.Make(Level.Airport).collisionEnterNum = 1;
+		Engine.Step();
+		GameObject.Find("GameManager").SendMessage("OnCollisionReceive");
+		Assert.True(Level.Active("TouchWheel"));
 		Assert.True(Level.Ended());
 	}
 
