@@ -148,7 +148,6 @@ public class PlaneController : MonoBehaviour {
 			{
 				plannedSpeed = airSpeedLevel[gearLevel];
 			}
-	}
 	
 	// When take-off is allowed but the ground target is 0, speed jumps to 8 so the plane can roll.
 	if(isAirField && isTakeOff && plannedSpeed == 0 && speed<8 )
@@ -206,6 +205,7 @@ public class PlaneController : MonoBehaviour {
 			// When reversing, the nose faces against the motion.
 			transform.forward = -transform.rigidbody.velocity;
 		}
+	}
 	}
 	
 	}

@@ -125,6 +125,9 @@ public class AirplaneTests {
 		Assert.Equal(crashedAt, GameObject.Find("Fire(Clone)").transform.position);
 		Assert.Contains("Airplane plays once crash", Engine.printed);
 		Assert.Equal(GlobalScript.GameState.InGame, GlobalScript.gameState);
+		Vector3 stoppedAt = plane.transform.position;
+		Engine.Step(0.04f);
+		Assert.Equal(stoppedAt, plane.transform.position);
 		Engine.Step(0.06f);
 		Assert.True(Level.Ended());
 	}
