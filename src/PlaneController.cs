@@ -60,7 +60,7 @@ public class PlaneController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		gameObject.rigidbody.centerOfMass = rigidbodyPos.position;
+		gameObject.rigidbody.centerOfMass = transform.InverseTransformPoint(rigidbodyPos.position);
 		// SetupPlane runs again after dead is cleared, which puts the shared statics back to their
 		// defaults for the new level.
 		SetupPlane();

@@ -247,6 +247,8 @@ namespace UnityEngine
 		public void LookAt(Transform target) { forward = target.position - position; }
 
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
+
+		public Vector3 InverseTransformPoint(Vector3 point) { return Quaternion.Inverse(rotation) * (point - position); }
 	}
 
 	// Moves its object by its velocity each physics step, falling when useGravity is on.
